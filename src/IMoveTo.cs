@@ -39,7 +39,7 @@ namespace privetia
         /// <summary>
         /// 在time时间后移动到指定位置
         /// </summary>
-        public void MoveTo(Vector2 targetPosition, float time, Mode mode)
+        public void MoveTo(Vector2 targetPosition, float time, Mode mode = Mode.World)
         {
             if (isMoving)
             {

@@ -75,7 +75,7 @@ namespace privetia
                     SheepInFence sheep = FindInRangeSheep();
                     // Only a sheep that is idle, interactable and not in an event can be targeted;
                     // sheltered sheep fail this.
-                    if (sheep != null && sheep.state == SheepInFence.State.None && sheep.Interactabel == true && sheep.IsOnEvent == false)
+                    if (sheep != null && sheep.state == SheepInFence.State.Normal && sheep.Interactabel == true && sheep.IsOnEvent == false)
                     {
                         // Input is locked on the first hit whether or not shearing follows.
                         interactable = false;

@@ -178,7 +178,7 @@ namespace privetia
             StartCoroutine(currentCoroutine);
         }
 
-        public void TipSlideParabolic(GameObject go, Vector2 to, float time, float gravity, int times = -1, float startDelay = 0, float loopDelay = 0)
+        public void TipSlideParabolic(GameObject go, Vector2 to, float time = 2f, float gravity = -2f, int times = -1, float startDelay = 0, float loopDelay = 0)
         {
             Stop();
             currentCoroutine = _TipSlideParabolicCoroutine(go, to, time, gravity, times, startDelay, loopDelay);
@@ -250,7 +250,7 @@ namespace privetia
             hand.SetActive(false);
         }
 
-        public void TipSlideLine(Vector2 from, Vector2 to, float time, int times = -1, float startDelay = 0, float loopDelay = 0)
+        public void TipSlideLine(Vector2 from, Vector2 to, float time = 2f, int times = -1, float startDelay = 0, float loopDelay = 0)
         {
             Stop();
             currentCoroutine = _TipSlideLineCoroutine(from, to, time, times, startDelay, loopDelay);
