@@ -1,0 +1,2 @@
+using UnityEngine;
+namespace privetia { public class Wool : MonoBehaviour { public bool IsWashed { get { return false; } } } }

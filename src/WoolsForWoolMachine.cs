@@ -1,0 +1,2 @@
+using UnityEngine;
+namespace privetia { public class WoolsForWoolMachine : MonoBehaviour { public bool IsPoured { get { return false; } } } }
