@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DragonBones;
 using privetia;
 using UnityEngine;
 using static Host.Kit;
