@@ -600,7 +600,6 @@ namespace UnityEngine
             SendTriggerEvents();
             SendMouseEvents();
             SendPointerEvents();
-            mouseWasHeld = mouseHeld;
 
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && mb.started && mb.isActiveAndEnabled && !mb.destroyed) Invoke(mb, "Update");
@@ -612,6 +611,7 @@ namespace UnityEngine
 
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && mb.started && mb.isActiveAndEnabled && !mb.destroyed) Invoke(mb, "LateUpdate");
+            mouseWasHeld = mouseHeld; // GetMouseButtonDown/Up hold for the whole frame, as in Unity
 
             foreach (var entry in destroyQueue.ToArray())
             {
