@@ -35,7 +35,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Host side: when the bool or trigger (or a state played) starts its clip, the method is
-        /// called after time seconds, and every loop seconds after that while a bool stays on.
+        /// called after time seconds, and every loop seconds after that while a bool stays on;
+        /// "Name=false" is the clip that starts when the bool Name turns off.
         /// </summary>
         public void AddClipEvent(string parameter, float time, string method, float loop = 0f)
         {
@@ -54,6 +55,9 @@ namespace UnityEngine
             parameters[id] = value;
             if (value && !before) StartClip(id);
             if (!value) clips.Remove(id);
+            int off = StringToHash(NameOf(id) + "=false");
+            if (value) clips.Remove(off);
+            else if (before) StartClip(off);
         }
 
         public bool GetBool(string name) { return GetBool(StringToHash(name)); }

@@ -600,7 +600,6 @@ namespace UnityEngine
             SendTriggerEvents();
             SendMouseEvents();
             SendPointerEvents();
-            mouseWasHeld = mouseHeld;
 
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && mb.started && mb.isActiveAndEnabled && !mb.destroyed) Invoke(mb, "Update");
@@ -622,6 +621,7 @@ namespace UnityEngine
                 }
             }
 
+            mouseWasHeld = mouseHeld;
             if (pendingScene != null) LoadSceneNow(pendingScene);
         }
 

@@ -91,6 +91,8 @@ namespace UnityEngine
 
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
         public Vector3 GetPosition(int index) { return points[index]; }
+
+        internal override string Describe() { return enabled && points.Count > 0 ? "line of " + points.Count + " points " + startColor : ""; }
     }
 
     public class WindZone : Component
