@@ -622,6 +622,7 @@ namespace UnityEngine
                 }
             }
 
+            mouseWasHeld = mouseHeld;
             if (pendingScene != null) LoadSceneNow(pendingScene);
         }
 
