@@ -622,7 +622,6 @@ namespace UnityEngine
                 }
             }
 
-            mouseWasHeld = mouseHeld;
             if (pendingScene != null) LoadSceneNow(pendingScene);
         }
 
