@@ -1,4 +1,25 @@
 using UnityEngine;
-namespace privetia { public class Background : MonoBehaviour { public void Recover(){} public void GetDamaged(){} } 
- public class BackgroundMusic : MonoBehaviour { public void Play(){} public void Stop(){} public void Pause(){} }
- public class CameraControler : MonoBehaviour { public void PlayShake(){} } }
+
+namespace privetia
+{
+    /// <summary>
+    /// The farm behind the crows. It shows its damaged picture once the health bar is down to half,
+    /// and its whole one again when a round starts.
+    /// </summary>
+    public class Background : MonoBehaviour
+    {
+        public SpriteRenderer spriteRenderer;
+        public Sprite spriteNormal;
+        public Sprite spriteDamaged;
+
+        public void Recover()
+        {
+            spriteRenderer.sprite = spriteNormal;
+        }
+
+        public void GetDamaged()
+        {
+            spriteRenderer.sprite = spriteDamaged;
+        }
+    }
+}

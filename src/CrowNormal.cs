@@ -107,12 +107,15 @@ namespace privetia
 
 
         /// <summary>
-        /// The coroutines are stopped before the crow goes back to the pool, so a birth-protection
-        /// or runaway coroutine cannot act on a crow that is about to be reused.
+        /// The coroutines and the movers are stopped before the crow goes back to the pool, so a
+        /// birth-protection or runaway coroutine, or the end of a flight, cannot act on a crow that
+        /// is about to be reused.
         /// </summary>
         public override void Kill()
         {
             StopAllCoroutines();
+            moveTo.Stop();
+            parabolicTo.Stop();
             Recycle();
         }
 
