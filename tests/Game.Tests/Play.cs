@@ -11,7 +11,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// Starts the game afresh for a test, as a new start of the app would: the engine emptied, the
-    /// game's statics cleared, a new save folder, the host's scenes registered, a scene loaded.
+    /// game's statics cleared, the random numbers repeatable, a new save folder, the host's scenes
+    /// registered, a scene loaded.
     /// </summary>
     public static class Play
     {
@@ -23,6 +24,7 @@ namespace Game.Tests
         {
             PlayerLoop.Reset();
             ClearStatics();
+            UnityEngine.Random.InitState(1);
             output = new StringWriter();
             PlayerLoop.Output = output;
             Application.persistentDataPath = saveFolder ?? NewSaveFolder();
