@@ -227,6 +227,17 @@ namespace Host
             return canvas;
         }
 
+        /// <summary>The Door that a tap takes to the next scene, where the dog's hint points.</summary>
+        public static Door Door(string sprite, float x, float y, float width, float height, string nextSceneName)
+        {
+            GameObject go = Obj("Door", x, y);
+            SpriteOn(go, sprite);
+            Box(go, width, height);
+            Door door = Add<Door>(go);
+            door.nextSceneName = nextSceneName;
+            return door;
+        }
+
         /// <summary>A dog that talks: its armature with the stand and talk animations, and a collider.</summary>
         public static GameObject Dog(string name, float x, float y, params object[] durations)
         {

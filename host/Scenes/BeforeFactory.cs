@@ -13,15 +13,11 @@ namespace Host.Scenes
             TipHand();
             BackButton();
 
-            GameObject doorObject = Obj("Door", 3f, -1f);
-            SpriteOn(doorObject, "factory-door");
-            Box(doorObject, 2f, 3f);
-            Door door = Add<Door>(doorObject);
-            door.nextSceneName = "WashWool";
+            Door door = Door("factory-door", 3f, -1f, 2f, 3f, "WashWool");
 
             DogBeforeFactory dog = Add<DogBeforeFactory>(Dog("Dog", -5f, -2f, "stand", 1f, "talk2", 1f));
             dog.dragonbone = dog.GetComponent<DragonBones.UnityArmatureComponent>();
-            dog.transformTip = doorObject.transform;
+            dog.transformTip = door.transform;
             dog.audioGoToFactory = Clip("dog-go-to-factory", 3f);
 
             Finish();

@@ -13,15 +13,11 @@ namespace Host.Scenes
             TipHand();
             BackButton();
 
-            GameObject doorObject = Obj("Door", 4f, 0f);
-            SpriteOn(doorObject, "kitchen-door");
-            Box(doorObject, 2f, 4f);
-            Door door = Add<Door>(doorObject);
-            door.nextSceneName = "Kitchen";
+            Door door = Door("kitchen-door", 4f, 0f, 2f, 4f, "Kitchen");
 
             DogBeforeKitchen dog = Add<DogBeforeKitchen>(Dog("Dog", -4f, -2f, "stand", 1f, "talk2", 1f));
             dog.dragonbone = dog.GetComponent<DragonBones.UnityArmatureComponent>();
-            dog.transformTip = doorObject.transform;
+            dog.transformTip = door.transform;
             dog.audioGoToKitchen = Clip("dog-go-to-kitchen", 3f);
 
             Finish();

@@ -24,12 +24,8 @@ namespace Host.Scenes
             closed.dog = dog;
             closed.audioNoSheeps = Clip("dog-no-sheeps", 2f);
 
-            GameObject doorObject = Obj("Door", 5f, 0f);
-            SpriteOn(doorObject, "pen-door");
-            Box(doorObject, 2f, 3f);
-            Door door = Add<Door>(doorObject);
-            door.nextSceneName = "FeedSheep";
-            dog.transformTip = doorObject.transform;
+            Door door = Door("pen-door", 5f, 0f, 2f, 3f, "FeedSheep");
+            dog.transformTip = door.transform;
 
             Finish();
         }

@@ -17,12 +17,8 @@ namespace Host.Scenes
             dog.dragonbone = dog.GetComponent<DragonBones.UnityArmatureComponent>();
             dog.audioGoToShower = Clip("dog-go-to-shower", 3f);
 
-            GameObject doorObject = Obj("Door", 4f, 0f);
-            SpriteOn(doorObject, "shower-door");
-            Box(doorObject, 3f, 5f);
-            Door door = Add<Door>(doorObject);
-            door.nextSceneName = "Shower";
-            dog.transformTip = doorObject.transform;
+            Door door = Door("shower-door", 4f, 0f, 3f, 5f, "Shower");
+            dog.transformTip = door.transform;
 
             Finish();
         }

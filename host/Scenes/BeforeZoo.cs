@@ -13,15 +13,11 @@ namespace Host.Scenes
             TipHand();
             BackButton();
 
-            GameObject doorObject = Obj("Door", 4f, 0f);
-            SpriteOn(doorObject, "zoo-door");
-            Box(doorObject, 3f, 4f);
-            Door door = Add<Door>(doorObject);
-            door.nextSceneName = "AnimalFood";
+            Door door = Door("zoo-door", 4f, 0f, 3f, 4f, "AnimalFood");
 
             DogBeforeZoo dog = Add<DogBeforeZoo>(Dog("Dog", -4f, -2f, "stand", 1f, "talk2", 1f));
             dog.dragonbone = dog.GetComponent<DragonBones.UnityArmatureComponent>();
-            dog.transformTip = doorObject.transform;
+            dog.transformTip = door.transform;
             dog.audioGoToZoo = Clip("dog-go-to-zoo", 3f);
 
             Finish();
