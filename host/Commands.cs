@@ -43,6 +43,10 @@ namespace Host
             {
                 PlayerLoop.Log("missing argument: " + line);
             }
+            catch (FormatException)
+            {
+                PlayerLoop.Log("not a number: " + line);
+            }
             return true;
         }
 

@@ -16,18 +16,23 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         private float fill = 1f;
+        private bool filled;
 
         /// <summary>Kept in 0..1.</summary>
         public float fillAmount
         {
             get { return fill; }
-            set { fill = Mathf.Clamp01(value); }
+            set
+            {
+                fill = Mathf.Clamp01(value);
+                filled = true;
+            }
         }
 
         internal override string Describe()
         {
             string text = sprite != null ? "image " + sprite.name : "";
-            return fill < 1f ? text + " fill " + fill.ToString("0.00") : text;
+            return filled ? text + " fill " + fill.ToString("0.00") : text;
         }
 
         /// <summary>Sizes the image to its sprite; nothing is drawn here, so no size is kept.</summary>
