@@ -17,7 +17,6 @@ namespace UnityEngine
             public float loop;
         }
 
-        public float speed = 1f;
         [NonSerialized] private Dictionary<int, object> parameters = new Dictionary<int, object>();
         [NonSerialized] private Dictionary<int, float> clips = new Dictionary<int, float>();
         private List<ClipEvent> events = new List<ClipEvent>();
@@ -75,16 +74,6 @@ namespace UnityEngine
             }
         }
 
-        public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
-        public void ResetTrigger(int id) { parameters[id] = false; }
-
-        public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { parameters[id] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(StringToHash(name), out object v) && v is float f ? f : 0f; }
-        public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
-        public void SetInteger(int id, int value) { parameters[id] = value; }
-        public int GetInteger(string name) { return parameters.TryGetValue(StringToHash(name), out object v) && v is int i ? i : 0; }
-
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { Play(StringToHash(stateName), layer, normalizedTime); }
 
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f)
@@ -109,7 +98,7 @@ namespace UnityEngine
             {
                 if (!clips.ContainsKey(parameter)) continue;
                 float before = clips[parameter];
-                float after = before + deltaTime * speed;
+                float after = before + deltaTime;
                 clips[parameter] = after;
                 bool pending = false;
                 foreach (ClipEvent e in events.ToArray())

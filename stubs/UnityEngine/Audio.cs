@@ -26,16 +26,12 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1f;
-        public float pitch = 1f;
         [NonSerialized] private bool playing;
         [NonSerialized] private bool paused;
         [NonSerialized] private float delay;
         [NonSerialized] private float played;
 
         public bool isPlaying { get { return playing && !paused && delay <= 0f; } }
-
-        /// <summary>Seconds played of the current clip.</summary>
-        public float time { get { return played; } }
 
         public void Play()
         {
@@ -55,11 +51,6 @@ namespace UnityEngine
             playing = true;
             paused = false;
             delay = seconds;
-        }
-
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
-        {
-            if (oneShot != null) PlayerLoop.Log("sound " + oneShot.name + " (" + name + ")");
         }
 
         public void Stop()
@@ -97,7 +88,7 @@ namespace UnityEngine
                 }
                 return;
             }
-            played += deltaTime * Math.Abs(pitch);
+            played += deltaTime;
             if (clip == null || played + 1e-4f < clip.length) return;
             if (loop) played = 0f;
             else playing = false;

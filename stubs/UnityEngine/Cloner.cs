@@ -57,7 +57,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name);
             copy.SetActiveQuiet(false);
             copy.tag = source.tag;
-            copy.layer = source.layer;
             map[source] = copy;
             map[source.transform] = copy.transform;
             pairs.Add(new KeyValuePair<GameObject, GameObject>(source, copy));

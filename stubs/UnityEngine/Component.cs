@@ -24,20 +24,9 @@ namespace UnityEngine
             set { if (owner != null) owner.name = value; else base.name = value; }
         }
 
-        public string tag
-        {
-            get { return owner.tag; }
-            set { owner.tag = value; }
-        }
-
-        public bool CompareTag(string tag) { return owner.tag == tag; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 
         /// <summary>What the component shows, for the host's show command.</summary>
         internal virtual string Describe() { return ""; }
@@ -93,7 +82,6 @@ namespace UnityEngine
 
         public void StopAllCoroutines() { PlayerLoop.StopAllCoroutines(this); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>What a coroutine may yield besides null and another IEnumerator.</summary>

@@ -6,7 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     /// <summary>
     /// Listeners set in a scene (persistent) and added at run time; RemoveAllListeners drops only
@@ -17,8 +16,6 @@ namespace UnityEngine.Events
     {
         internal readonly List<Delegate> persistent = new List<Delegate>();
         [NonSerialized] internal List<Delegate> runtime = new List<Delegate>();
-
-        public int GetPersistentEventCount() { return persistent.Count; }
 
         public void RemoveAllListeners() { runtime.Clear(); }
 
@@ -66,6 +63,5 @@ namespace UnityEngine.Events
     public static class UnityEventTools
     {
         public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call) { unityEvent.persistent.Add(call); }
-        public static void AddPersistentListener<T0>(UnityEvent<T0> unityEvent, UnityAction<T0> call) { unityEvent.persistent.Add(call); }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         [NonSerialized] internal bool persistent;
         private bool active = true;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 
@@ -85,12 +84,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> found = new List<T>();
@@ -115,16 +108,5 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName, object value = null)
-        {
-            PlayerLoop.SendMessage(this, methodName, value == null ? Array.Empty<object>() : new[] { value });
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in PlayerLoop.AllGameObjects())
-                if (go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
     }
 }

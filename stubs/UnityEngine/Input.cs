@@ -32,7 +32,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return PlayerLoop.FrameTime; } }
         public static float time { get { return (float)PlayerLoop.Now; } }
-        public static int frameCount { get { return PlayerLoop.FrameCount; } }
     }
 
     public static class Screen
@@ -79,7 +78,6 @@ namespace UnityEngine
     /// <summary>An orthographic camera: screen pixels to world units around its position.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         /// <summary>The enabled camera tagged MainCamera, or else the first enabled one.</summary>
@@ -91,7 +89,7 @@ namespace UnityEngine
                 foreach (Camera cam in FindObjectsOfType<Camera>())
                 {
                     if (!cam.enabled) continue;
-                    if (cam.CompareTag("MainCamera")) return cam;
+                    if (cam.gameObject.CompareTag("MainCamera")) return cam;
                     if (first == null) first = cam;
                 }
                 return first;

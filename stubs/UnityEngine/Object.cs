@@ -42,12 +42,6 @@ namespace UnityEngine
             PlayerLoop.QueueDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj == null) return;
-            PlayerLoop.DestroyNow(obj);
-        }
-
         /// <summary>Keeps the root of the object's hierarchy when another scene is loaded.</summary>
         public static void DontDestroyOnLoad(Object target)
         {

@@ -76,6 +76,5 @@ namespace UnityEngine
     /// <summary>Marks the colliders of its object and children as moving, so they raise trigger contacts.</summary>
     public class Rigidbody2D : Component
     {
-        public bool isKinematic = true;
     }
 }

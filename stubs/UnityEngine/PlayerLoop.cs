@@ -28,7 +28,6 @@ namespace UnityEngine
         private static Collider2D hovered;
         private static Collider2D pressed;
         private static GameObject pointerHovered;
-        private static GameObject pointerPressed;
         private static bool mouseHeld;
         private static bool mouseWasHeld;
         private static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
@@ -74,7 +73,7 @@ namespace UnityEngine
             pendingScene = null;
             CurrentScene = null;
             hovered = pressed = null;
-            pointerHovered = pointerPressed = null;
+            pointerHovered = null;
             mouseHeld = mouseWasHeld = false;
             Input.mousePosition = Vector3.zero;
             FrameCount = 0;
@@ -85,8 +84,6 @@ namespace UnityEngine
 
         /// <summary>Registers the code that builds a scene under its name.</summary>
         public static void RegisterScene(string sceneName, Action builder) { sceneBuilders[sceneName] = builder; }
-
-        public static bool HasScene(string sceneName) { return sceneBuilders.ContainsKey(sceneName); }
 
         internal static void RequestScene(string sceneName)
         {
@@ -111,7 +108,7 @@ namespace UnityEngine
                 if (!go.destroyed && go.transform.parent == null && !go.persistent) DestroyNow(go);
             destroyQueue.RemoveAll(entry => entry.Key.destroyed);
             hovered = pressed = null;
-            pointerHovered = pointerPressed = null;
+            pointerHovered = null;
             CurrentScene = sceneName;
             Log("scene " + sceneName + " loaded");
             builder();
@@ -527,13 +524,7 @@ namespace UnityEngine
             }
             if (MouseDown)
             {
-                pointerPressed = over;
                 Execute<EventSystems.IPointerDownHandler>(Handler<EventSystems.IPointerDownHandler>(over), h => h.OnPointerDown(data));
-            }
-            else if (MouseUp)
-            {
-                Execute<EventSystems.IPointerUpHandler>(Handler<EventSystems.IPointerUpHandler>(pointerPressed), h => h.OnPointerUp(data));
-                pointerPressed = null;
             }
         }
 

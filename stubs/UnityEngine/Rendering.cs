@@ -54,7 +54,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public int sortingOrder;
-        public string sortingLayerName = "Default";
         public Material material;
     }
 
@@ -77,7 +76,6 @@ namespace UnityEngine
         private List<Vector3> points = new List<Vector3>();
         public Color startColor = Color.white;
         public Color endColor = Color.white;
-        public bool useWorldSpace = true;
 
         public int positionCount
         {
@@ -90,7 +88,6 @@ namespace UnityEngine
         }
 
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
-        public Vector3 GetPosition(int index) { return points[index]; }
 
         internal override string Describe() { return enabled && points.Count > 0 ? "line of " + points.Count + " points " + startColor : ""; }
     }
