@@ -60,6 +60,5 @@ namespace DragonBones
     /// <summary>An armature event (animation start, complete, frame event).</summary>
     public class EventObject
     {
-        public string type;
     }
 }

@@ -440,7 +440,7 @@ namespace UnityEngine
         internal static bool KeyDown(KeyCode key) { return keysDown.Contains(key); }
 
         /// <summary>The world point under the pointer.</summary>
-        public static Vector2 PointerWorld()
+        private static Vector2 PointerWorld()
         {
             Camera cam = Camera.main;
             return cam != null ? (Vector2)cam.ScreenToWorldPoint(Input.mousePosition) : (Vector2)Input.mousePosition;
