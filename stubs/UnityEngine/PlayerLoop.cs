@@ -464,9 +464,8 @@ namespace UnityEngine
 
         private static bool Alive(Component c) { return c != null && c.gameObject.activeInHierarchy; }
 
-        private static void SendMouseEvents()
+        private static void SendMouseEvents(Collider2D hit)
         {
-            Collider2D hit = ColliderAt(PointerWorld());
             if (hit != hovered)
             {
                 if (Alive(hovered)) SendMessage(hovered.gameObject, "OnMouseExit");
@@ -511,9 +510,8 @@ namespace UnityEngine
             }
         }
 
-        private static void SendPointerEvents()
+        private static void SendPointerEvents(Collider2D hit)
         {
-            Collider2D hit = ColliderAt(PointerWorld());
             GameObject over = hit != null ? hit.gameObject : null;
             EventSystems.PointerEventData data = new EventSystems.PointerEventData(null) { position = Input.mousePosition };
             if (over != pointerHovered)
@@ -589,8 +587,9 @@ namespace UnityEngine
             }
 
             SendTriggerEvents();
-            SendMouseEvents();
-            SendPointerEvents();
+            Collider2D hit = ColliderAt(PointerWorld());
+            SendMouseEvents(hit);
+            SendPointerEvents(hit);
 
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb && mb.started && mb.isActiveAndEnabled && !mb.destroyed) Invoke(mb, "Update");
