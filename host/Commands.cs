@@ -57,7 +57,8 @@ namespace Host
         {
             foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
             {
-                if (Path(go).EndsWith(name) && (Path(go) == name || Path(go).EndsWith("/" + name))) return go;
+                string path = Path(go);
+                if (path == name || path.EndsWith("/" + name)) return go;
             }
             throw new ArgumentException("no active object named " + name);
         }
