@@ -33,8 +33,8 @@ namespace privetia
         public void AddHealth(int health)
         {
             currentHealh = Mathf.Clamp(currentHealh + health, 0, totalHealth);
-            // Healing moves only the shadow bar. The main bar changes on the next damage, and
-            // Update lowers the shadow only when it is above the main bar.
+            // Both bars rise at once; Update lowers the shadow only when it is above the main bar.
+            RefreshImageHealth();
             RefreshImageHealthShadow();
             PlayAddHealthEffect();
         }

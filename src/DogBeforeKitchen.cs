@@ -20,12 +20,11 @@ namespace privetia
 
         private void OnMouseDown()
         {
-            if (isTalking)
+            // Before Start's _Talk sets it there is no line to replay.
+            if (isTalking || currentAudioTalked == null)
             {
                 return;
             }
-            // Before Start's _Talk sets it, currentAudioTalked is null, and a click then fails
-            // reading audio.length.
             StartCoroutine(_Talk(currentAudioTalked));
         }
 

@@ -20,12 +20,11 @@ namespace privetia
 
         private void OnMouseDown()
         {
-            if (isTalking)
+            // Before any _Talk call there is no line to replay.
+            if (isTalking || currentAudioTalked == null)
             {
                 return;
             }
-            // Before any _Talk call currentAudioTalked is null, and _Talk then fails reading
-            // audio.length.
             StartCoroutine(_Talk(currentAudioTalked));
         }
 

@@ -25,7 +25,7 @@ namespace privetia {
 
 		private void OnMouseDown() {
 			// Ignores taps while talking so the clip is not restarted over itself.
-			if(isTalking) {
+			if(isTalking || currentAudioTalked == null) {
 				return;
 			}
 			// Replays the last clip that was spoken.

@@ -38,7 +38,7 @@ namespace privetia
         /// </summary>
         private void OnMouseDown()
         {
-            if (isTalking) return;
+            if (isTalking || currentAudioTalked == null) return;
             StartCoroutine(_Talk(currentAudioTalked));
         }
 

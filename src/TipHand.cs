@@ -65,6 +65,7 @@ namespace privetia
             hand.SetActive(false);
             parabolicTo.Stop();
             moveTo.Stop();
+            isActing = false;
         }
 
         /// <summary>
@@ -326,15 +327,15 @@ namespace privetia
         }
 
         /// <summary>
-        /// Each step gets time / points.Length, not time / (points.Length - 1). With 3 points and
-        /// time 3, the two steps take 1 second each. This runs only when the caller yields it or
-        /// passes it to StartCoroutine, and it does not set isActing.
+        /// Each step gets time / (points.Length - 1). With 3 points and time 3, the two steps take
+        /// 1.5 seconds each. This runs only when the caller yields it or passes it to
+        /// StartCoroutine, and it does not set isActing.
         /// </summary>
         public IEnumerator TipSlideCurve(float time, params Vector2[] points)
         {
             for (int i = 0; i + 1 < points.Length; i++)
             {
-                yield return _TipSlideLine(points[i], points[i + 1], time / points.Length);
+                yield return _TipSlideLine(points[i], points[i + 1], time / (points.Length - 1));
             }
         }
     }

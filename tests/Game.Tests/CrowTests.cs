@@ -123,6 +123,8 @@ namespace Game.Tests
             Transform camera = Camera.main.transform;
             Play.Until(() => Play.Output.Contains("sound stone-crash"));
             Assert.Equal(1f - 0.2f * (Play.Output.Split("sound stone-crash").Length - 1), bar.fillAmount, 3);
+            One<DamageCounter>().AddHealth(2);
+            Assert.Equal(1f - 0.2f * (Play.Output.Split("sound stone-crash").Length - 2), bar.fillAmount, 3);
             Assert.NotEqual(new Vector3(0f, 0f, -10f), camera.position);
             Play.Until(() => camera.position.Equals(new Vector3(0f, 0f, -10f)), 1f);
 

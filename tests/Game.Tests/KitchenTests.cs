@@ -79,6 +79,7 @@ namespace Game.Tests
             Commands.Drag("Wheats", new Vector2(-4f, 2.9f));
             Play.Wait(1f);
             Assert.False(Dragable("Wheats"));
+            Assert.False(TipHand.GetInstance().IsActing);
             Assert.Contains("sound mill-works", Play.Output);
         }
 
