@@ -119,6 +119,8 @@ namespace privetia
                 // open harvests at once instead of showing it again.
                 isWordsShowed = true;
                 yield return plants._ShowWords(plants.wordsBaiCai);
+                // A second tap while the card was showing may have harvested it already.
+                if (State == PlantState.Harvested) yield break;
             }
             Harvest();
         }

@@ -20,7 +20,7 @@ namespace privetia
         public Transform transformOutCart;
         public Collider2D collider;
 
-        private bool interactable = true;
+        private bool interactable = false;
 
         public bool Interactable { get { return interactable; } set { interactable = value; } }
 

@@ -101,6 +101,7 @@ namespace privetia {
             // The collider is turned off before the snap, so no further drag can pull the kettle
             // off the target.
             SetInteractable(false);
+            isInTargetRange = false;
             transform.position = targetPosition;
             TipHand.GetInstance().Stop();
         }
@@ -112,6 +113,7 @@ namespace privetia {
             AudioPlayer.GetInstance().PlayAudio(this, audioAddWater, -1, 0.3f, 0.5f);
             yield return new WaitForSeconds(fallWaterTime);
             AudioPlayer.GetInstance().StopAudio(this);
+            animator.SetBool(fallBoolHash, false);
         }
 
         /// <summary>出现</summary>

@@ -120,6 +120,8 @@ namespace privetia
                 // card.
                 isWordsShowed = true;
                 yield return plants._ShowWords(plants.wordsNanGua);
+                // A second tap while the card was showing may have harvested it already.
+                if (State == PlantState.Harvested) yield break;
             }
             Harvest();
         }

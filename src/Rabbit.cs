@@ -142,8 +142,8 @@ namespace privetia
             // Duration is distance over speed, for example 4 units at speed 2 gives 2 s. A zero
             // moveSpeed gives infinity.
             var time = Vector2.Distance(transform.position, outPoint.position) / moveSpeed;
-            // The walk clip plays only once here, while the move itself runs for the full time.
-            dragonbone.animation.Play(walkAnimationName, 1);
+            // The walk clip loops for the whole move.
+            dragonbone.animation.Play(walkAnimationName, -1);
             moveTo.MoveTo(outPoint.position, time, IMoveTo.Mode.World);
             while (moveTo.IsMoving)
                 yield return null;

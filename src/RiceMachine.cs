@@ -88,6 +88,7 @@ namespace privetia
             animator.SetBool(workBoolHash, true);
             yield return new WaitForSeconds(workingTime);
             AudioPlayer.GetInstance().StopAudio(this);
+            animator.SetBool(workBoolHash, false);
         }
         void PlayWorkAnimation()
         {

@@ -50,9 +50,9 @@ namespace privetia
 
         private void OnMouseDown()
         {
-            isMouseDown = true;
             if (interactable)
             {
+                isMouseDown = true;
                 shadow.SetActive(false);
                 spriteRenderer.sortingOrder = dragSortingOrder;
             }
