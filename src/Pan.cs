@@ -186,11 +186,14 @@ namespace privetia {
                 timer += Time.deltaTime;
                 yield return null;
             }
-            isStirfryStart = false;
             SetDragable(false);
             // Puts the pan back at startPosition in case it was still being held when the time ran
-            // out.
+            // out; the stir-fry ends once it is back, so the pieces follow the way back too.
             parabolicTo.ParabolicTo(startPosition, parabolicTo.time, parabolicTo.gravity);
+            while (parabolicTo.IsMoving) {
+                yield return null;
+            }
+            isStirfryStart = false;
         }
 
         /// <summary>把南瓜放到碗中</summary>

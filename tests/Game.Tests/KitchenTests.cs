@@ -37,6 +37,16 @@ namespace Game.Tests
             Commands.Drag("Pan", new Vector2(4.5f, -1f));
             Play.Wait(1.5f);
             Assert.Equal(new Vector2(0f, -1.5f), Commands.Position("Pan"));
+            // still held when the stir-fry time runs out: the pieces go back with the pan
+            Transform piece = Commands.Find("PanPumpkin1").transform;
+            float pieceX = piece.localPosition.x;
+            Commands.Down(new Vector2(0f, -1.5f));
+            Commands.Move(new Vector2(-0.5f, -1.5f));
+            Assert.NotEqual(pieceX, piece.localPosition.x);
+            Play.Wait(10f);
+            Commands.Up();
+            Play.Wait(1f);
+            Assert.Equal(pieceX, piece.localPosition.x, 3);
             Until(() => Dragable("Salt"));
             Commands.Drag("Salt", new Vector2(1f, 0f));
             Until(() => Dragable("Pan"));
