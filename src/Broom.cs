@@ -48,9 +48,9 @@ namespace privetia
             {
                 //让扫把跟随鼠标
                 float z = transform.position.z;
-                Vector3 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                v.z = z;
-                transform.position = v;
+                Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                mousePosition.z = z;
+                transform.position = mousePosition;
 
                 //查找范围内的便便
                 Shit shit = FindInRangeShit();

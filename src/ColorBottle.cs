@@ -57,10 +57,10 @@ namespace privetia
             if (interactable)
             {
                 float currentPositionZ = transform.position.z;
-                Vector3 temp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 // Keeps the original z so dragging never changes depth relative to other sprites.
-                temp.z = currentPositionZ;
-                transform.position = temp;
+                mousePosition.z = currentPositionZ;
+                transform.position = mousePosition;
             }
         }
         void OnMouseUp()

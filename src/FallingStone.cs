@@ -42,11 +42,11 @@ namespace privetia
             parabolicTo.onMoveFinished.AddListener(PlayCameraShake);
         }
 
-        public void ThrowOut(Vector3 scale, Vector2 form, Vector2 to, int sortingOrder, UnityEngine.Events.UnityAction callback)
+        public void ThrowOut(Vector3 scale, Vector2 from, Vector2 to, int sortingOrder, UnityEngine.Events.UnityAction callback)
         {
             currentSortingOrder = spriteRenderer.sortingOrder = sortingOrder;
             transform.localScale = scale;
-            transform.position = form;
+            transform.position = from;
             // Listeners are cleared before the base ones are added again, so a reused stone does
             // not run an earlier throw's callback or stack up recycles.
             parabolicTo.onMoveFinished.RemoveAllListeners();

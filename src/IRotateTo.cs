@@ -33,17 +33,17 @@ namespace privetia
         private IEnumerator _RotateTo(float rotationAngle, float time)
         {
             isRotating = true;
-            float tiemr = 0;
+            float timer = 0;
             float oldEulerAngleZ = transform.eulerAngles.z;
             Vector3 newEulerAngle = transform.eulerAngles;
             // The loop ends by time, not by angle. The last step overshoots the time, but Lerp
             // clamps it, so it ends exactly on rotationAngle.
-            while (tiemr < time)
+            while (timer < time)
             {
-                tiemr += Time.deltaTime;
+                timer += Time.deltaTime;
                 // The angle read from eulerAngles is in the range 0 to 360, so turning from 350 to
                 // 0 goes backward 350 degrees.
-                newEulerAngle.z = Mathf.Lerp(oldEulerAngleZ, rotationAngle, tiemr / time);
+                newEulerAngle.z = Mathf.Lerp(oldEulerAngleZ, rotationAngle, timer / time);
                 transform.eulerAngles = newEulerAngle;
                 yield return null;
             }

@@ -14,16 +14,16 @@ namespace privetia
         public bool IsScaling => isScaling;
 
         public UnityEvent onScaleFinished = new UnityEvent();
-        private IEnumerator currentRotateCoroutine;
+        private IEnumerator currentScaleCoroutine;
 
         public void ScaleTo(Vector2 targetScale, float time)
         {
             if (isScaling)
             {
-                StopCoroutine(currentRotateCoroutine);
+                StopCoroutine(currentScaleCoroutine);
             }
-            currentRotateCoroutine = _ScaleTo(targetScale, time);
-            StartCoroutine(currentRotateCoroutine);
+            currentScaleCoroutine = _ScaleTo(targetScale, time);
+            StartCoroutine(currentScaleCoroutine);
         }
 
         private IEnumerator _ScaleTo(Vector2 targetScale, float time)

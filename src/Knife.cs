@@ -13,10 +13,9 @@ namespace privetia {
         private Vector2 orgPosition;
         private bool isPicked;
         /// <summary>
-        /// This private field hides MonoBehaviour.enabled. Update still runs; it only returns
-        /// early.
+        /// Update still runs while this is off; it only returns early.
         /// </summary>
-        private bool enabled;
+        private bool isEnabled;
 
         public bool IsPicked {
             get { return isPicked; }
@@ -40,7 +39,7 @@ namespace privetia {
         }
 
         public void Enable(bool value) {
-            enabled = value;
+            isEnabled = value;
             // Turning the knife off also drops it and sends it back to its start position.
             if (!value) {
                 ResetKnife();
@@ -55,7 +54,7 @@ namespace privetia {
 
         // Update is called once per frame
         void Update() {
-            if (!enabled) {
+            if (!isEnabled) {
                 return;
             }
             // Any left-button press anywhere picks up the knife, not only a click on it.

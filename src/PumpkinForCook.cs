@@ -108,12 +108,12 @@ namespace privetia
             AudioPlayer.GetInstance().PlayAudio(this, audioPutToPan);
 
             // Waits for the press only; the flight to the pan starts on release.
-            yield return _WaitForDragUp();
+            yield return _WaitForClickDown();
             SetDragable(false);
 
             yield return plate._Disappear();
         }
-        IEnumerator _WaitForDragUp()
+        IEnumerator _WaitForClickDown()
         {
             while (!isClickDown)
             {

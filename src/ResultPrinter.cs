@@ -20,14 +20,14 @@ namespace privetia
         /// </summary>
         int newHistoryTriggerHash = Animator.StringToHash("NewHistory");
 
-        public void Show(int his, int meat, int damage, int total)
+        public void Show(int historyScore, int meat, int damage, int total)
         {
             // Reset the texts before activating so numbers from the previous round never flash.
             Clear();
             gameObject.SetActive(true);
 
             // Hide deactivates the object, and that stops this coroutine mid-sequence.
-            StartCoroutine(_Show(his, meat, damage, total));
+            StartCoroutine(_Show(historyScore, meat, damage, total));
         }
 
         void Clear()
@@ -43,15 +43,15 @@ namespace privetia
             gameObject.SetActive(false);
         }
 
-        IEnumerator _Show(int his, int meat, int damage, int total)
+        IEnumerator _Show(int historyScore, int meat, int damage, int total)
         {
-            yield return _ShowHistoryScore(his);
+            yield return _ShowHistoryScore(historyScore);
             yield return _ShowMeatCount(meat);
             yield return _ShowDamageCount(damage);
             yield return _ShowTotalScore(total);
 
             // Strictly greater: a tie with the previous best counts as a low score.
-            if (total > his)
+            if (total > historyScore)
             {
                 PlayNewHistoryAnimation();
                 yield return _RefreshHistoryScore(total);
@@ -89,7 +89,7 @@ namespace privetia
             }
 
             // Stops the count sound started above once counting finishes.
-            AudioPlayer.GetInstance().StopAudio((Component)this);
+            AudioPlayer.GetInstance().StopAudio(this);
         }
 
         IEnumerator _ShowDamageCount(int count)
@@ -104,7 +104,7 @@ namespace privetia
             {
                 yield return _NumberIncrease(textDamageCount, count);
             }
-            AudioPlayer.GetInstance().StopAudio((Component)this);
+            AudioPlayer.GetInstance().StopAudio(this);
         }
 
         IEnumerator _ShowTotalScore(int score)
@@ -119,7 +119,7 @@ namespace privetia
             {
                 yield return _NumberIncrease(textTotalScore, score);
             }
-            AudioPlayer.GetInstance().StopAudio((Component)this);
+            AudioPlayer.GetInstance().StopAudio(this);
         }
 
         IEnumerator _ShowHistoryScore(int score)

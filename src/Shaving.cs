@@ -67,9 +67,9 @@ namespace privetia
                 {
                     //让剃刀跟随鼠标
                     float z = transform.position.z;
-                    Vector3 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    v.z = z;
-                    transform.position = v;
+                    Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                    mousePosition.z = z;
+                    transform.position = mousePosition;
 
                     //进攻绵羊
                     SheepInFence sheep = FindInRangeSheep();
@@ -126,7 +126,7 @@ namespace privetia
         {
             //播放弹回的声音
             parabolicTo.ParabolicTo(orgPosition, parabolicTo.time, parabolicTo.gravity);
-            PlayAuidoPopBack();
+            PlayAudioPopBack();
         }
 
         //剃羊毛
@@ -160,7 +160,7 @@ namespace privetia
         }
 
 
-        private void PlayAuidoPopBack()
+        private void PlayAudioPopBack()
         {
             AudioPlayer.GetInstance().PlayAudio(this, audioPopBack);
         }

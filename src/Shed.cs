@@ -29,9 +29,9 @@ namespace privetia
         {
             //让草跟随鼠标
             float z = grasses.transform.position.z;
-            Vector3 v = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            v.z = z;
-            grasses.transform.position = v;
+            Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            mousePosition.z = z;
+            grasses.transform.position = mousePosition;
         }
 
         private void OnMouseUp()

@@ -41,8 +41,6 @@ namespace privetia
                 if (state == State.Normal)
                 {
                     if (heart.IsMax) return standAnimationName;
-                    // IfWannaDrink reads eatTimer and IfWannaEat reads drinkTimer. Because both
-                    // are ORed together here, the swap does not change the result.
                     if (IfWannaDrink() || IfWannaEat()) return unhappyStandAnimationName;
                     return standAnimationName;
                 }
@@ -569,13 +567,13 @@ namespace privetia
             GetComponent<Collider2D>().enabled = false;
         }
 
-        private bool IfWannaEat()
+        private bool IfWannaDrink()
         {
             if (drinkTimer <= 0) return true;
             return false;
         }
 
-        private bool IfWannaDrink()
+        private bool IfWannaEat()
         {
             if (eatTimer <= 0) return true;
             return false;

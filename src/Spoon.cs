@@ -25,7 +25,7 @@ namespace privetia
         Vector2 orgPosition;
         bool isInTargetRange = false;
 
-        int getBoolHash = Animator.StringToHash("Pick");
+        int pickBoolHash = Animator.StringToHash("Pick");
 
         private void Start()
         {
@@ -40,7 +40,7 @@ namespace privetia
         private void OnMouseDown()
         {
             // Pick stays true after a successful drop and is cleared only on a missed drop.
-            animator.SetBool(getBoolHash, true);
+            animator.SetBool(pickBoolHash, true);
         }
         private void OnMouseUp()
         {
@@ -51,7 +51,7 @@ namespace privetia
             else
             {
                 // 回到原位
-                animator.SetBool(getBoolHash, false);
+                animator.SetBool(pickBoolHash, false);
                 parabolicTo.ParabolicTo(startPosition, parabolicTo.time, parabolicTo.gravity);
                 AudioPlayer.GetInstance().PlayAudio(this, audioDisappear);
             }

@@ -58,7 +58,7 @@ namespace privetia
         {
             if (interactable)
             {
-                PlayAuidoPopBack();
+                PlayAudioPopBack();
                 parabolicTo.ParabolicTo(orgPosition, parabolicTo.time, parabolicTo.gravity);
             }
         }
@@ -96,7 +96,7 @@ namespace privetia
             // apart from that value.
             yield return new WaitForSeconds(addAnimationTime);
             parabolicTo.ParabolicTo(orgPosition, parabolicTo.time, parabolicTo.gravity);
-            PlayAuidoPopBack();
+            PlayAudioPopBack();
             interactable = true;
         }
 
@@ -115,7 +115,7 @@ namespace privetia
             effectWater.Stop();
         }
 
-        private void PlayAuidoPopBack()
+        private void PlayAudioPopBack()
         {
             AudioPlayer.GetInstance().PlayAudio(this, audioPopBack);
         }
