@@ -32,7 +32,7 @@ namespace privetia
         private static bool isWordsShowed = false;
 
         public override PlantState State { get { return state; } }
-        public override bool IsHarvested { get { return state == PlantState.Harvested ? true : false; } }
+        public override bool IsHarvested { get { return state == PlantState.Harvested; } }
         /// <summary>
         /// The collider is switched along with the flag, so a non-interactable cabbage gets no
         /// mouse events at all.

@@ -31,7 +31,7 @@ namespace privetia
         /// </summary>
         public IEnumerator _PopOut()
         {
-            clothMachine.cloth.gameObject.SetActive(false);
+            clothMachine.cloth.SetActive(false);
 
             transform.position = transformStart.position;
             transform.localScale = new Vector2(0.5f, 0.5f);

@@ -26,7 +26,7 @@ namespace privetia {
 
 		Vector2 orgPosition;
 
-		System.Collections.IEnumerator currentCoroutine;
+		IEnumerator currentCoroutine;
 
 		/// <summary>
 		/// The idle clip follows the shower state, so interactions return to showering while the
@@ -111,7 +111,7 @@ namespace privetia {
 			StartCoroutine(currentCoroutine);
 		}
 
-		void StopAction(System.Collections.IEnumerator action) {
+		void StopAction(IEnumerator action) {
 			if(action != null) {
 				StopCoroutine(action);
 			}

@@ -41,7 +41,7 @@ namespace privetia
             AudioPlayer.GetInstance().PlayAudio(this, audio);
             // Waits the full clip length; a null clip would throw here.
             yield return new WaitForSeconds(audio.length);
-            dragonbone.animation.Play(string.Empty);
+            dragonbone.animation.Play(idleAnimation);
         }
         IEnumerator _Eat()
         {
@@ -56,7 +56,7 @@ namespace privetia
             {
                 yield return null;
             }
-            dragonbone.animation.Play(string.Empty);
+            dragonbone.animation.Play(idleAnimation);
         }
         void SetPumpkinVisible(bool value)
         {

@@ -27,7 +27,7 @@ namespace privetia {
 
 		Vector2 orgPosition;
 
-		System.Collections.IEnumerator currentCoroutine;
+		IEnumerator currentCoroutine;
 
 		private string idleAnimationName = normalAnimationName;
 
@@ -106,7 +106,7 @@ namespace privetia {
 			StartCoroutine(currentCoroutine);
 		}
 
-		void StopAction(System.Collections.IEnumerator action) {
+		void StopAction(IEnumerator action) {
 			if(action != null) {
 				StopCoroutine(action);
 			}

@@ -37,14 +37,14 @@ namespace privetia
 
         private void SetLowSortingOrderEnable()
         {
-            lowOrdered.gameObject.SetActive(true);
-            highOrdered.gameObject.SetActive(false);
+            lowOrdered.SetActive(true);
+            highOrdered.SetActive(false);
         }
 
         private void SetHighSortingOrderEable()
         {
-            lowOrdered.gameObject.SetActive(false);
-            highOrdered.gameObject.SetActive(true);
+            lowOrdered.SetActive(false);
+            highOrdered.SetActive(true);
         }
 
         /// <summary>

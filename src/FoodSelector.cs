@@ -66,7 +66,7 @@ namespace privetia
             // more than 4 buttons would index an empty list.
             if (targetFoodType == FoodType.Grass) foodsToChoose = new List<FoodToFeed>() { foodGrass, foodBamboo, foodMeat, foodCarrot };
             else if (targetFoodType == FoodType.Leaf) foodsToChoose = new List<FoodToFeed>() { foodLeaf, foodBamboo, foodMeat, foodCarrot };
-            else foodsToChoose = foodsToChoose = new List<FoodToFeed>() { foodGrass, foodLeaf, foodBamboo, foodMeat, foodCarrot };
+            else foodsToChoose = new List<FoodToFeed>() { foodGrass, foodLeaf, foodBamboo, foodMeat, foodCarrot };
 
             for (int i = 0; i < btnSelects.Length; i++)
             {
@@ -76,7 +76,7 @@ namespace privetia
                 {
                     // Once true it stays true, so the check is only done until the target food is
                     // found.
-                    containTargetType = foodsToChoose[index].foodType == targetFoodType ? true : containTargetType;
+                    containTargetType = foodsToChoose[index].foodType == targetFoodType;
                 }
                 foodsToChoose.RemoveAt(index);
             }

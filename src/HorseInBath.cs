@@ -68,7 +68,7 @@ namespace privetia
         {
             get
             {
-                return washTime > 30
+                return washTime > MINWASHTIME
                     && Shampooed
                     && Brushed
                     && Showered
@@ -299,7 +299,7 @@ namespace privetia
 
                 // isWashed is never reset here, and the timer goes past 30 seconds even if no tool
                 // was used.
-                if (washTime > 30)
+                if (washTime > MINWASHTIME)
                 {
                     isWashed = true;
                 }
@@ -308,7 +308,7 @@ namespace privetia
 
                 // The tip timer is not reset by tool use, so a hint appears every 20 seconds while
                 // the animal is in position.
-                if (tipTimer > 20)
+                if (tipTimer > TIPTIME)
                 {
                     tipTimer = 0;
 

@@ -64,7 +64,7 @@ namespace privetia
             {
                 Vector3 newPosition = Vector2.Lerp(oldPosition, targetPosition, timer / time);
                 newPosition.z = oldPosZ;
-                newPosition = mode == Mode.World ? transform.position = newPosition : transform.localPosition = newPosition;
+                if (mode == Mode.World) transform.position = newPosition; else transform.localPosition = newPosition;
                 // The timer is increased after the position is set, so the first frame stays at
                 // the start point.
                 timer += Time.deltaTime;

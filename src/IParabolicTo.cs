@@ -82,8 +82,7 @@ namespace privetia
             // Past the landing time the extra height is 0, so the end is reached on the straight
             // Lerp line and the loop can stop.
             if (timePosition >= ParabolicTime(velocity, gravity)) return 0;
-            float Y = velocity * timePosition + 0.5f * gravity * timePosition * timePosition;
-            return Y;
+            return velocity * timePosition + 0.5f * gravity * timePosition * timePosition;
         }
 
         private float ParabolicTime(float velocity, float gravity)
@@ -91,8 +90,7 @@ namespace privetia
             // When velocity and gravity have the same sign, the object never comes back down, so
             // the time is infinite.
             if (velocity * gravity > 0) return float.PositiveInfinity;
-            float t1 = Mathf.Abs(velocity / gravity);
-            return 2 * t1;
+            return 2 * Mathf.Abs(velocity / gravity);
         }
 
         private void Start()

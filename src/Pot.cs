@@ -186,8 +186,7 @@ namespace privetia
         }
         void PlayAddSoupAudio()
         {
-            // Audio is played with a -1 first argument and the extra volume and pitch values
-            // passed to AudioPlayer.
+            // Plays once (time -1) after a 0.5 s delay at full volume.
             AudioPlayer.GetInstance().PlayAudio(this, audioPourSoupToBowl, -1f, 0.5f, 1f);
         }
         void SetInteractable(bool value)

@@ -32,7 +32,7 @@ namespace privetia
         private static bool isWordsShowed = false;
         
         public override PlantState State { get { return state; } }
-        public override bool IsHarvested { get { return state == PlantState.Harvested ? true : false; } }
+        public override bool IsHarvested { get { return state == PlantState.Harvested; } }
         /// <summary>
         /// Also enables or disables the collider, so taps stop reaching a pumpkin that is not
         /// interactable.

@@ -274,9 +274,7 @@ namespace privetia
                 yield return new WaitForSeconds(startDelay);
             }
             int i = 0;
-            // The repeated times < 0 test does not change the result; the condition is the same as
-            // in the other loops.
-            while (times < 0 || (times < 0 || i < times))
+            while (times < 0 || i < times)
             {
                 yield return _TipSlideLine(from, to, time);
                 yield return delay;
@@ -294,7 +292,7 @@ namespace privetia
                 yield return new WaitForSeconds(startDelay);
             }
             int i = 0;
-            while (times < 0 || (times < 0 || i < times))
+            while (times < 0 || i < times)
             {
                 yield return _TipSlideLine(go.transform.position, to, time);
                 yield return delay;

@@ -43,7 +43,7 @@ namespace privetia{
 
 
         public override PlantState State { get { return state; } }
-        public override bool IsHarvested { get { return state == PlantState.Harvested ? true : false; } }
+        public override bool IsHarvested { get { return state == PlantState.Harvested; } }
         public override bool Interactable { 
             get { return interactable; }
             set

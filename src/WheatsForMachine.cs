@@ -72,7 +72,7 @@ namespace privetia
         }
         void SetVisible(bool value)
         {
-            wheats.SetActive(value); ;
+            wheats.SetActive(value);
         }
         public IEnumerator _Appear()
         {
